@@ -49,6 +49,8 @@ public class dusbin_charges_fifth : MonoBehaviour
             PlayerPrefs.SetInt("dustbin_charges", PlayerPrefs.GetInt("dustbin_charges") + charger_amount);
         }
 
+        fillBarFunction();
+
     }
 
 

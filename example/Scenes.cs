@@ -74,10 +74,11 @@ public static class Scenes {
 		plateStack.AddComponent<Animation> ();
 		plateStack.AddComponent<BoxCollider> ();
 
-		GameObject dustBin = Obj ("dustBin", null, 7, -4);
+		// Far enough from the bowls that a binned bowl first touches the bin where its flight ends.
+		GameObject dustBin = Obj ("dustBin", null, 8, -5);
 		dustBin.tag = "dustBin";
 		Art (dustBin, "dustbin_closed", 1);
-		dustBin.AddComponent<BoxCollider> ().size = new Vector3 (1.5f, 1.5f, 1);
+		dustBin.AddComponent<BoxCollider> ();
 		GameObject charges = Obj ("dustbinCharges", dustBin);
 		charges.AddComponent<dusbin_charges_fifth> ();
 		Obj ("charge", charges).AddComponent<GUIText> ().text = "0";
@@ -133,7 +134,7 @@ public static class Scenes {
 		Art (bowl, "bowl", 3);
 		bowl.AddComponent<Animation> ();
 		bowl.AddComponent<AudioSource> ();
-		bowl.AddComponent<BoxCollider> ();
+		bowl.AddComponent<BoxCollider> ().size = new Vector3 (0.5f, 0.5f, 1);
 		GameObject bowlAnim = Obj ("anim", bowl);
 		Art (bowlAnim, null, 4);
 		bowlAnim.AddComponent<Animator> ();

@@ -59,7 +59,7 @@ static class Game {
 	}
 
 	public static GameObject Order (int customer, string order) {
-		return customer_generator_fifth.CustomerList [customer - 1].transform.Find ("order/" + order).gameObject;
+		return GameObject.Find ("customer_" + customer).transform.Find ("order/" + order).gameObject;
 	}
 
 	// Plate 1 with the food of pot 1 on it.

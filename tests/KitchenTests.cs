@@ -27,7 +27,7 @@ public class KitchenTests {
 		Assert.NotNull (generate_Plates_fifth.Plate_2);
 		Assert.Equal (new [] { "platePlacing", "platePlacing" }, Game.Sounds ());
 		Game.Tap ("plateStack");
-		Assert.Null (generate_Plates_fifth.Plate_3);
+		Assert.True (generate_Plates_fifth.Plate_3 == null);
 		Assert.Equal (new [] { "invalidItemTouch" }, Game.Sounds ());
 	}
 
@@ -92,7 +92,7 @@ public class KitchenTests {
 		Game.Kitchen ("isSaladBought_fifth 1", "isFruitBought_fifth 1", "fruit_making_fifth 1");
 		GameObject bowl = generate_bowl_fifth.bowl1;
 		Assert.Equal (GameObject.Find ("SaladData/Places/place1").transform.position, bowl.transform.position);
-		Assert.Null (generate_bowl_fifth.bowl2);
+		Assert.True (generate_bowl_fifth.bowl2 == null);
 		Game.Tap ("raw_veg");
 		Assert.Equal ("salad", bowl.name);
 		Assert.Equal (new [] { "BoilMixStart" }, Game.Sounds ());
@@ -116,12 +116,12 @@ public class KitchenTests {
 	[Fact]
 	public void ABinnedPlateChargesOnceAndCashFillsTheBar () {
 		Game.Kitchen ();
-		Game.Tap ("plateStack");
-		Host.Frame ();
+		GameObject plate = Game.PlateWithFood ();
 		Game.DoubleTap ("plate1");
 		Host.Wait (1);
 		Assert.Equal (8, PlayerPrefs.GetInt ("dustbin_charges"));
-		Assert.True (generate_Plates_fifth.Plate_1 == null);
+		Assert.True (plate == null);
+		Assert.Equal ("order", Game.Order (1, "food1").tag);
 
 		Game.Tap ("cash");
 		Host.Frame ();

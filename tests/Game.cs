@@ -7,7 +7,10 @@ using Xunit;
 
 // Plays the example's scenes through the host loop, as the example joins them.
 static class Game {
-	static Game () { Scenes.Register (); }
+	static Game () {
+		PlayerPrefs.path = System.IO.Path.Combine (System.IO.Path.GetTempPath (), "fifth_tests_PlayerPrefs.txt");
+		Scenes.Register ();
+	}
 
 	// A saved game of the test's own values ("KEY VALUE", an int or a comma list), then the level map.
 	public static void Map (params string[] prefs) {

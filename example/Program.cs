@@ -22,7 +22,8 @@ public static class Program {
 			float timeScale = Time.timeScale;
 			switch (words [0]) {
 			case "pref":
-				Pref (words);
+				if (words.Length == 2) Console.WriteLine ("  " + words [1] + " = " + PlayerPrefs.GetInt (words [1]));
+				else Pref (words [1], words [2]);
 				break;
 			case "press":
 				Press (name);
@@ -53,18 +54,16 @@ public static class Program {
 		}
 	}
 
-	// "pref KEY VALUE" saves an int, or an int array written as a comma list; "pref KEY" prints the saved value.
-	static void Pref (string[] words) {
-		if (words.Length == 2)
-			Console.WriteLine ("  " + words [1] + " = " + (PlayerPrefs.HasKey (words [1]) ? PlayerPrefs.GetInt (words [1]) + PlayerPrefs.GetString (words [1]) : "none"));
-		else if (words [2].Contains (","))
-			PlayerPrefsX.SetIntArray (words [1], words [2].Split (',').Select (int.Parse).ToArray ());
+	// A saved-game value: an int, or an int array written as a comma list.
+	public static void Pref (string key, string value) {
+		if (value.Contains (","))
+			PlayerPrefsX.SetIntArray (key, value.Split (',').Select (int.Parse).ToArray ());
 		else
-			PlayerPrefs.SetInt (words [1], int.Parse (words [2]));
+			PlayerPrefs.SetInt (key, int.Parse (value));
 	}
 
 	// A level map button, as NGUI sends it to the object with level_fifth.
-	static void Press (string name) {
+	public static void Press (string name) {
 		GameObject map = GameObject.Find ("levelMap"), button = GameObject.Find (name);
 		if (map == null || button == null) Console.WriteLine ("  " + name + " not found");
 		else if (name == "back_home") map.SendMessage ("back_homeBtn", button);

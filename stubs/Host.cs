@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public static class Host {
-		public const float FrameSeconds = 0.02f;
+		const float FrameSeconds = 0.02f;
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> ();
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		static readonly List<Routine> routines = new List<Routine> ();

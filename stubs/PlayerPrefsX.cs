@@ -1,11 +1,9 @@
 // Stand-in for the PlayerPrefsX helper: bools and int arrays kept in PlayerPrefs.
-using System;
 using System.Linq;
 using UnityEngine;
 
 public static class PlayerPrefsX {
 	public static bool GetBool (string name) { return PlayerPrefs.GetInt (name) == 1; }
-	public static void SetBool (string name, bool value) { PlayerPrefs.SetInt (name, value ? 1 : 0); }
 	// An array never saved reads as an empty one.
 	public static int[] GetIntArray (string key) {
 		string list = PlayerPrefs.GetString (key);

@@ -21,7 +21,6 @@ namespace UnityEngine {
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Math.Clamp (t, 0f, 1f); return a + (b - a) * t; }
 		public override bool Equals (object o) { return o is Vector3 v && this == v; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () << 2 ^ z.GetHashCode () >> 2; }
-		public override string ToString () { return string.Format ("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
 
 	public class Object {
@@ -142,8 +141,7 @@ namespace UnityEngine {
 
 	public class Animator : Behaviour {
 		public float speed = 1;
-		public string lastPlayed;
-		public void Play (string stateName) { lastPlayed = stateName; }
+		public void Play (string stateName) { }
 	}
 
 	public class BoxCollider : Component {
@@ -206,7 +204,6 @@ namespace UnityEngine {
 		public static void SetInt (string key, int value) { Values [key] = value; }
 		public static string GetString (string key) { object v; return Values.TryGetValue (key, out v) && v is string ? (string)v : ""; }
 		public static void SetString (string key, string value) { Values [key] = value; }
-		public static bool HasKey (string key) { return Values.ContainsKey (key); }
 		public static void DeleteAll () { Values.Clear (); }
 		public static void Save () {
 			File.WriteAllLines (path, Values.Select (p => (p.Value is int ? "i\t" : "s\t") + p.Key + "\t" + p.Value));

@@ -20,8 +20,7 @@ static class Game {
 		onCashClick_fifth.currentCashAmount = 0;
 		DataManager.isDustbinAnim = loadLevels_fifth.isStoreOpenInGamePlay = false;
 		foreach (string[] pref in prefs.Select (p => p.Split (' ')))
-			if (pref [1].Contains (",")) PlayerPrefsX.SetIntArray (pref [0], pref [1].Split (',').Select (int.Parse).ToArray ());
-			else PlayerPrefs.SetInt (pref [0], int.Parse (pref [1]));
+			Program.Pref (pref [0], pref [1]);
 		Host.Load (Scenes.LevelMap);
 		Host.Frame ();
 	}
@@ -30,8 +29,8 @@ static class Game {
 		return "Level_no_array_fifth " + string.Join (",", Enumerable.Range (0, 60).Select (i => i < levels ? 1 : 0));
 	}
 
-	public static void Press (string button, string message = "onlevelpress") {
-		GameObject.Find ("levelMap").SendMessage (message, GameObject.Find (button));
+	public static void Press (string button) {
+		Program.Press (button);
 		Host.Frame ();
 	}
 

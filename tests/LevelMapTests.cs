@@ -34,14 +34,14 @@ public class LevelMapTests {
 	[Fact]
 	public void HomeLoadsAfterAShortWaitAndStoreAtOnce () {
 		Game.Map ();
-		Game.Press ("back_home", "back_homeBtn");
+		Game.Press ("back_home");
 		Host.Wait (0.36f);
 		Assert.Equal (Scenes.LevelMap, Application.loadedLevelName);
 		Host.Wait (0.1f);
 		Assert.Equal ("main_home", Application.loadedLevelName);
 
 		Game.Map ();
-		Game.Press ("store", "storeBtn");
+		Game.Press ("store");
 		Assert.Equal ("store_fifth", Application.loadedLevelName);
 	}
 

@@ -23,6 +23,7 @@ public static class Program {
 			switch (words [0]) {
 			case "pref":
 				if (words.Length == 2) Console.WriteLine ("  " + words [1] + " = " + PlayerPrefs.GetInt (words [1]));
+				else if (Purchases.Contains (words [1])) Console.WriteLine ("  " + words [1] + " is a purchase: not set");
 				else Pref (words [1], words [2]);
 				break;
 			case "press":
@@ -53,6 +54,13 @@ public static class Program {
 			if (Time.timeScale != timeScale) Console.WriteLine ("  timeScale " + Time.timeScale);
 		}
 	}
+
+	// What is bought in the store scene: a session sets none of these.
+	static readonly string[] Purchases = {
+		"isTopping1Bought_fifth", "isTopping2Bought_fifth", "isTopping3Bought_fifth", "isCandy1_Bought_fifth", "isCandy2_Bought_fifth",
+		"isFruitBought_fifth", "isSaladBought_fifth", "isfood2Bought_fifth", "plateCount_fifth", "potCount_fifth", "tea_count_fifth",
+		"juice_count_fifth", "isCandy1_count_fifth", "isCandy2_count_fifth", "saladFruitBowl_fifth"
+	};
 
 	// A saved-game value: an int, or an int array written as a comma list.
 	public static void Pref (string key, string value) {

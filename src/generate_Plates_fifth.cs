@@ -135,16 +135,17 @@ public class generate_Plates_fifth : MonoBehaviour {
 		StopCoroutine("generate_plate_movement");
 	}
 	/// <summary>
-	/// Short squash-and-stretch over about 0.17 s. It ends by copying the slot's scale, so the
-	/// small offsets never accumulate.
+	/// Short squash-and-stretch over about 0.17 s. It ends on the scale the plate was placed with,
+	/// so the small offsets never accumulate.
 	/// </summary>
 	IEnumerator plate_popUp(GameObject selected_plate, GameObject selectedParent) {
+		Vector3 placedScale = selected_plate.transform.localScale;
 		yield return new WaitForSeconds(0.01f);
 		selected_plate.transform.localScale = new Vector3(selected_plate.transform.localScale.x+0.01f, selected_plate.transform.localScale.y, selected_plate.transform.localScale.z+0.05f);
 		yield return new WaitForSeconds(0.080f);
 		selected_plate.transform.localScale = new Vector3(selected_plate.transform.localScale.x-0.05f, selected_plate.transform.localScale.y, selected_plate.transform.localScale.z+0.05f);
 		yield return new WaitForSeconds(0.080f);
-		selected_plate.transform.localScale = new Vector3(selectedParent.transform.localScale.x, selectedParent.transform.localScale.y, selectedParent.transform.localScale.z);
+		selected_plate.transform.localScale = placedScale;
 		StopCoroutine("plate_popUp");
 	}
 }

@@ -180,6 +180,7 @@ namespace UnityEngine {
 				GameObject childCopy = CopyTree (child.gameObject, map);
 				childCopy.transform.parent = copy.transform;
 				childCopy.transform.local = child.local;
+				childCopy.transform.localScale = child.localScale;
 			}
 			return copy;
 		}

@@ -94,6 +94,7 @@ namespace UnityEngine {
 	}
 
 	// Positions are offsets from the parent, so children follow it; scale plays no part in them.
+	// A child keeps its world scale when it is parented, as in Unity.
 	public class Transform : Component, IEnumerable {
 		internal Vector3 local;
 		Transform parentTransform;
@@ -106,12 +107,19 @@ namespace UnityEngine {
 		public Transform parent {
 			get { return parentTransform; }
 			set {
-				Vector3 world = position;
+				Vector3 world = position, scale = WorldScale ();
 				if (parentTransform != null) parentTransform.children.Remove (this);
 				parentTransform = value;
 				if (value != null) value.children.Add (this);
 				position = world;
+				Vector3 by = value == null ? new Vector3 (1, 1, 1) : value.WorldScale ();
+				localScale = new Vector3 (scale.x / by.x, scale.y / by.y, scale.z / by.z);
 			}
+		}
+		// The local scales multiplied up to the root.
+		internal Vector3 WorldScale () {
+			Vector3 s = parentTransform == null ? new Vector3 (1, 1, 1) : parentTransform.WorldScale ();
+			return new Vector3 (s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
 		}
 		// A relative path such as "a/b/c"; inactive children are found too.
 		public Transform Find (string path) {

@@ -21,8 +21,13 @@ public class KitchenTests {
 	[Fact]
 	public void ThePlateStackPlacesPlatesInOrderUpToTheCount () {
 		Game.Kitchen ("plateCount_fifth 2");
+		GameObject slot = GameObject.Find ("Plates_Parent/plate1");
+		slot.transform.localScale = new Vector3 (0.5f, 0.5f, 1);
 		Game.Tap ("plateStack");
-		Assert.Equal (GameObject.Find ("Plates_Parent/plate1").transform.position, generate_Plates_fifth.Plate_1.transform.position);
+		Vector3 placed = generate_Plates_fifth.Plate_1.transform.localScale;
+		Assert.Equal (slot.transform.position, generate_Plates_fifth.Plate_1.transform.position);
+		Host.Wait (0.3f);
+		Assert.Equal (placed, generate_Plates_fifth.Plate_1.transform.localScale);
 		Game.Tap ("plateStack");
 		Assert.NotNull (generate_Plates_fifth.Plate_2);
 		Assert.Equal (new [] { "platePlacing", "platePlacing" }, Game.Sounds ());

@@ -24,6 +24,7 @@ public class generate_Plates_fifth : MonoBehaviour {
 		plate5 = GameObject.Find("Plates_Parent/plate5");
 		plate6 = GameObject.Find("Plates_Parent/plate6");
 		Plates_Parent = GameObject.Find("Plates_Parent");
+		plateFunctionality_fifth.WhichCustomer = "empty";
 	}
 	void OnMouseDown() {
 		// While the IsTutorial preference is false, only tutorial steps 3 and 15 accept a tap, and

@@ -15,7 +15,8 @@ public class plateFunctionality_fifth : MonoBehaviour
     Vector3 initial_scale;
     /// <summary>
     /// Shared by every plate: while it holds a guest's order name, no other plate can start
-    /// serving, and it returns to "empty" once the served plate arrives.
+    /// serving, and it returns to "empty" once the served plate arrives. The plate stack sets it to
+    /// "empty" when the kitchen starts.
     /// </summary>
     public static string WhichCustomer;
     public static bool isMouseUp;
@@ -44,7 +45,6 @@ public class plateFunctionality_fifth : MonoBehaviour
         objPosition = Vector3.zero;
         initial_position = transform.position;
         initial_scale = transform.localScale;
-        WhichCustomer = "empty";
         IsAnimate = true;
     }
     void Update()
@@ -123,12 +123,17 @@ public class plateFunctionality_fifth : MonoBehaviour
         WhichCustomer = Goal.name;
         LeanTween.move(gameObject, CustomerPosition, Movingtime).setEase(LeanTweenType.animationCurve).setOnComplete(() =>
         {
-            // The guest is the grandparent of the order bubble, so the bubble must stay two levels
-            // below the guest object.
-            currentCustomer = Goal.gameObject.transform.parent.transform.parent.gameObject;
             if (Goal!=null)
             {
+                // The guest is the grandparent of the order bubble, so the bubble must stay two
+                // levels below the guest object.
+                currentCustomer = Goal.gameObject.transform.parent.transform.parent.gameObject;
                 AfterCollide(Goal);
+            }
+            else
+            {
+                // The order is gone, so the shared lock is freed here instead.
+                WhichCustomer = "empty";
             }
         });
         
@@ -266,13 +271,13 @@ public class plateFunctionality_fifth : MonoBehaviour
 				{
 
 				// Order names look like "food1" or "food1+topping2"; a bare food matches only when
-				// the plate's topping is hidden.
+				// the plate's topping is hidden, a topped one only when it shows.
 				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1" && transform.GetChild(0).name == "food1" && !transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				 if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				 if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
@@ -282,28 +287,28 @@ public class plateFunctionality_fifth : MonoBehaviour
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
 
-				  if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				  if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
 					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
 					return;
@@ -319,12 +324,12 @@ public class plateFunctionality_fifth : MonoBehaviour
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					 if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					 if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
@@ -334,23 +339,23 @@ public class plateFunctionality_fifth : MonoBehaviour
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
 
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
 						return;
@@ -364,12 +369,12 @@ public class plateFunctionality_fifth : MonoBehaviour
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
@@ -379,22 +384,22 @@ public class plateFunctionality_fifth : MonoBehaviour
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
 						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
 						return;
@@ -408,6 +413,7 @@ public class plateFunctionality_fifth : MonoBehaviour
         {
             GetComponent<Animation>().Play("button2");
             NewSoundController.Static.Play_invalidItemTouch();
+            return;
         }        
 
         // Still true when no order matched, so the plate shakes and plays the invalid-tap sound.

@@ -123,7 +123,7 @@ public class RuleTests {
 		third.tag = "customerDone";
 		customers_fifth first = customer_generator_fifth.customer1.GetComponent<customers_fifth> ();
 		first.currentTym = 0.9f;
-		Game.PlateWithFood ();
+		Game.PlateWithFood ().transform.GetChild (1).name = "topping1";
 		Game.Tap ("plate1");
 		Host.Wait (0.5f);
 		Assert.Equal ("invalidItemTouch", Game.Sounds ().Single ());
@@ -134,6 +134,21 @@ public class RuleTests {
 		Assert.Equal ("ordered", Game.Order (3, "food1").tag);
 		Assert.Equal ("order", Game.Order (1, "food1").tag);
 		Assert.Equal ("order", Game.Order (2, "food1+topping1").tag);
+	}
+
+	[Fact]
+	public void AnOrderGoneWhileThePlateFliesLeavesTheNextServeOpen () {
+		Game.Kitchen ();
+		GameObject plate = Game.PlateWithFood ();
+		Game.Order (3, "candy1").name = "food1";
+		Game.Tap ("plate1");
+		Host.Wait (0.3f);
+		UnityEngine.Object.Destroy (Game.Order (1, "food1"));
+		Host.Wait (0.3f);
+		Host.Tap (plate.transform.position);
+		Host.Wait (0.5f);
+		Assert.Equal ("ordered", Game.Order (3, "food1").tag);
+		Assert.True (plate == null);
 	}
 
 	[Fact]

@@ -322,6 +322,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
                 GetComponent<Animation>().Play("button2");
 
                 NewSoundController.Static.Play_invalidItemTouch();
+                return;
             }
 
             // IsAnimate stays true when no match was found, so the tap gives invalid feedback.

@@ -141,9 +141,11 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 		WhichCustomer = Goal.name;
 		CustomerPosition = Goal.transform.position;
 		LeanTween.move(gameObject,CustomerPosition, Movingtime).setEase(LeanTweenType.animationCurve).setOnComplete(() => {
-			currentCustomer = Goal.transform.parent.transform.parent.gameObject;
 			if(Goal != null) {
+				currentCustomer = Goal.transform.parent.transform.parent.gameObject;
 				AfterCollide(Goal);
+			}else {
+				WhichCustomer = "empty";
 			}
 		});
 	}

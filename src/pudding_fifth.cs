@@ -142,6 +142,7 @@ public class pudding_fifth : MonoBehaviour {
 		{
 			GetComponent<Animation>().Play ("button2");
 			NewSoundController.Static.Play_invalidItemTouch ();
+			return;
 		}
 		// Still true when nothing matched, so the button shake and invalid sound play.
 		if(IsAnimate==true)
@@ -166,9 +167,9 @@ public class pudding_fifth : MonoBehaviour {
 		WhichCustomer = Goal.name;
 		CustomerPosition = Goal.transform.position;
 		LeanTween.move(gameObject,CustomerPosition,Movingtime).setEase(LeanTweenType.animationCurve).setOnComplete(()=>{
-			// The order's grandparent is the customer whose patience is raised in AfterCollide.
-			currentCustomer = Goal.transform.parent.transform.parent.gameObject;
 			if(Goal != null){
+				// The order's grandparent is the customer whose patience is raised in AfterCollide.
+				currentCustomer = Goal.transform.parent.transform.parent.gameObject;
 				AfterCollide(Goal);
 			}
 		});

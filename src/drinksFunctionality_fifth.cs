@@ -28,7 +28,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
     private GameObject teaGenerator;
     private GameObject Customer;
     private GameObject ServingCustomer;
-    private GameObject baked;
+    private GameObject landedOn;
     private GameObject currentCustomer;
 
     void Start()
@@ -404,17 +404,17 @@ public class drinksFunctionality_fifth : MonoBehaviour
                 isCollide = false;
                 isReturnBack = false;
                 gameObject.SetActive(false);
-                if (baked.tag == "order")
+                if (landedOn.tag == "order")
                 {
-                    baked.tag = "ordered";
-                    baked.SetActive(false);
+                    landedOn.tag = "ordered";
+                    landedOn.SetActive(false);
                     Destroy(gameObject, .05f);
                     isDrinkReady = false;
                 }
-                else if (baked.tag == "dustBin")
+                else if (landedOn.tag == "dustBin")
                 {
-                    baked.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
-                    GameObject charge = baked.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject;
+                    landedOn.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
+                    GameObject charge = landedOn.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject;
                     // The bin charge is passed as the text "5". dusbin_charges_fifth parses this
                     // label back to an int, so it has to stay numeric.
                     charge.GetComponent<GUIText>().text = "5";
@@ -433,12 +433,12 @@ public class drinksFunctionality_fifth : MonoBehaviour
 
 
     /// <summary>
-    /// baked == null makes only the first valid contact count. Customer contact counts only for the
+    /// landedOn == null makes only the first valid contact count. Customer contact counts only for the
     /// customer this drink was sent to, and only for a matching order not yet tagged "ordered".
     /// </summary>
     void OnCollisionStay(Collision coll)
     {
-        if (coll.gameObject.tag == "customer" && baked == null && coll.gameObject.name == WhichCustomer)
+        if (coll.gameObject.tag == "customer" && landedOn == null && coll.gameObject.name == WhichCustomer)
         {
             isCustomerCollide = true;
             currentCustomer = coll.gameObject;
@@ -447,16 +447,16 @@ public class drinksFunctionality_fifth : MonoBehaviour
                 if (child.name == gameObject.name && child.tag != "ordered")
                 {
                     isCollide = true;
-                    baked = child.gameObject;
+                    landedOn = child.gameObject;
                     OnCollideCheck();
                 }
             }
 
         }
-        else if (coll.gameObject.tag == "dustBin" && baked == null)
+        else if (coll.gameObject.tag == "dustBin" && landedOn == null)
         {
             coll.gameObject.GetComponent<SpriteRenderer>().sprite = openDustbin;
-            baked = coll.gameObject;
+            landedOn = coll.gameObject;
             isCollide = true;
             OnCollideCheck();
 

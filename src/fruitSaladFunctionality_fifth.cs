@@ -38,7 +38,7 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 	int sortingLayer;
 	public bool isMakingStart;
 	
-	GameObject baked;
+	GameObject landedOn;
 	GameObject currentCustomer;
 
 	void Start () {
@@ -179,10 +179,10 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 	}
 	void OnCollideCheck() {
 		if(isCollide) {
-			if(baked.tag == "dustBin") {
-				baked.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
+			if(landedOn.tag == "dustBin") {
+				landedOn.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
 				
-				GameObject dustbinCharge = baked.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject;
+				GameObject dustbinCharge = landedOn.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject;
 				dustbinCharge.GetComponent<GUIText>().text = "5";
 				isReturnBack = false;
 				DataManager.isDustbinAnim = true;
@@ -194,12 +194,12 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// baked latches the first bin touched, so the bin check runs once per dish.
+	/// landedOn latches the first bin touched, so the bin check runs once per dish.
 	/// </summary>
 	void OnCollisionStay(Collision coll) {
-		if(coll.gameObject.tag == "dustBin" && baked == null) {
+		if(coll.gameObject.tag == "dustBin" && landedOn == null) {
 			coll.gameObject.GetComponent<SpriteRenderer>().sprite = openDustbin;
-			baked = coll.gameObject;
+			landedOn = coll.gameObject;
 			isCollide = true;
 			OnCollideCheck();
 		}

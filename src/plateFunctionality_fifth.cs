@@ -27,7 +27,7 @@ public class plateFunctionality_fifth : MonoBehaviour
     public Sprite openDustbin;
     public Sprite closeDustbin;
     private bool isCustomerCollide = false;
-    GameObject baked;
+    GameObject landedOn;
     private bool IsAnimate = true;
     GameObject currentCustomer;
     private float lastClickTime;
@@ -178,12 +178,12 @@ public class plateFunctionality_fifth : MonoBehaviour
         if (isCollide)
         {
 
-            if (baked.tag == "dustBin")
+            if (landedOn.tag == "dustBin")
             {
-                baked.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
+                landedOn.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
                 // The charge label is looked up by the path dustbinCharges/charge under the bin
                 // and set to 8.
-                GameObject DustChargeText = baked.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject; //Charge dustbin
+                GameObject DustChargeText = landedOn.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject; //Charge dustbin
                 DustChargeText.GetComponent<GUIText>().text = 8 + "";
 			    DataManager.isDustbinAnim = true;
                 this.gameObject.SetActive(false);
@@ -198,10 +198,10 @@ public class plateFunctionality_fifth : MonoBehaviour
         if (coll.gameObject.tag == "dustBin")
         {
             // Only the first contact counts, so a plate staying on the bin is handled once.
-            if (baked == null)
+            if (landedOn == null)
             {
                 coll.gameObject.GetComponent<SpriteRenderer>().sprite = openDustbin;
-                baked = coll.gameObject;
+                landedOn = coll.gameObject;
                 isCollide = true;
                 OnCollideCheck();
             }

@@ -27,7 +27,7 @@ public class pudding_fifth : MonoBehaviour {
 	public int puddingType;
 	float Movingtime = 0.2f;
 	GameObject currentCustomer;
-	GameObject baked;
+	GameObject landedOn;
 	// Use this for initialization
 	void Start () {
 		IsAnimate = true;
@@ -216,7 +216,7 @@ public class pudding_fifth : MonoBehaviour {
 	/// </summary>
 	void OnCollideCheck(){
 		if(isCollide == true){
-			if(baked.tag == "dustBin"){
+			if(landedOn.tag == "dustBin"){
 				if (puddingType == 1) {
 					if (this.name == "candy1") {
 						PlayerPrefs.SetInt ("isCandy1_count_fifth", PlayerPrefs.GetInt ("isCandy1_count_fifth") - 1);
@@ -226,9 +226,9 @@ public class pudding_fifth : MonoBehaviour {
 					}
 					
 				}
-				baked.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
+				landedOn.gameObject.GetComponent<SpriteRenderer>().sprite = closeDustbin;
 
-				GameObject txtObj = baked.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject;
+				GameObject txtObj = landedOn.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject;
 				txtObj.GetComponent<GUIText>().text = "5";
 				DataManager.isDustbinAnim = true;
 				this.gameObject.SetActive(false);
@@ -248,11 +248,11 @@ public class pudding_fifth : MonoBehaviour {
 
 	void OnCollisionStay(Collision coll1){
 		if(coll1.gameObject.tag == "dustBin"){
-			// The baked check means only the first contact with a bin is handled, so stock is
+			// The landedOn check means only the first contact with a bin is handled, so stock is
 			// taken at most once per candy.
-			if(baked == null){
+			if(landedOn == null){
 			coll1.gameObject.GetComponent<SpriteRenderer>().sprite = openDustbin;
-			baked = coll1.gameObject;
+			landedOn = coll1.gameObject;
 			isCollide = true;
 			OnCollideCheck();
 			}

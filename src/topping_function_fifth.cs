@@ -25,7 +25,7 @@ public class topping_function_fifth : MonoBehaviour {
 	private int sortingLayer;
 	public int puddingType;
 
-	GameObject baked;
+	GameObject landedOn;
 	
 	// Use this for initialization
 	void Start () {

@@ -24,7 +24,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
     private string WhichCustomer;
     public bool ScaleAdjustment;
 
-    private int sortingLayer;
+    private int initial_sortingOrder;
     private GameObject teaGenerator;
     private GameObject Customer;
     private GameObject ServingCustomer;
@@ -48,10 +48,10 @@ public class drinksFunctionality_fifth : MonoBehaviour
         isCollide = false;
         initial_position = transform.position;
         initial_scale = transform.localScale;
-        sortingLayer = transform.GetComponent<SpriteRenderer>().sortingOrder;
+        initial_sortingOrder = transform.GetComponent<SpriteRenderer>().sortingOrder;
         if (transform.name == "tea")
         {
-            transform.FindChild("filling_anim").GetComponent<SpriteRenderer>().sortingOrder = sortingLayer + 1;
+            transform.FindChild("filling_anim").GetComponent<SpriteRenderer>().sortingOrder = initial_sortingOrder + 1;
             var_tym = 0;
             StartCoroutine(tea_making_counter("teaMakingTime_fifth"));
 
@@ -366,7 +366,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
 
         if (isDrinkReady)
         {
-            transform.GetComponent<SpriteRenderer>().sortingOrder = sortingLayer;
+            transform.GetComponent<SpriteRenderer>().sortingOrder = initial_sortingOrder;
 
             if (isCustomerCollide && !isCollide)
             {

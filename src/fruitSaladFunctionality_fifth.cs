@@ -35,7 +35,7 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 	
 	public bool ScaleAdjustment;
 	
-	int sortingLayer;
+	int initial_sortingOrder;
 	public bool isMakingStart;
 	
 	GameObject landedOn;
@@ -66,7 +66,7 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 		initial_position = transform.position;
 		initial_scale = transform.localScale;
 		// Saved so the cooking animation can sit exactly one order above the station sprite.
-		sortingLayer = transform.GetComponent<SpriteRenderer>().sortingOrder;
+		initial_sortingOrder = transform.GetComponent<SpriteRenderer>().sortingOrder;
 	}
 	void Update () {
 		if (isReturnBack) {
@@ -84,7 +84,7 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 		if(isMakingStart) {
 			isMakingStart = false;
 			transform.FindChild("anim").gameObject.SetActive(true);;
-			transform.FindChild("anim").GetComponent<SpriteRenderer>().sortingOrder = sortingLayer+1;
+			transform.FindChild("anim").GetComponent<SpriteRenderer>().sortingOrder = initial_sortingOrder+1;
 			transform.FindChild("anim").GetComponent<Animator>().enabled = true;
 			transform.FindChild("anim").GetComponent<Animator>().Play(this.name);
 			StartCoroutine("fruit_making_counter");

@@ -23,7 +23,7 @@ public class pudding_fifth : MonoBehaviour {
 	public Sprite closeDustbin;
 	private bool isMouseUp;
 	private bool isCustomerCollide;
-	private int sortingLayer;
+	private int initial_sortingOrder;
 	public int puddingType;
 	float Movingtime = 0.2f;
 	GameObject currentCustomer;
@@ -37,7 +37,7 @@ public class pudding_fifth : MonoBehaviour {
 		initial_position = transform.position;
 		initial_scale = transform.localScale;
 		WhichCustomer = "empty";
-		sortingLayer = GetComponent<SpriteRenderer> ().sortingOrder;
+		initial_sortingOrder = GetComponent<SpriteRenderer> ().sortingOrder;
 	}
 	
 	// Update is called once per frame

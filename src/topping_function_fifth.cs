@@ -22,7 +22,7 @@ public class topping_function_fifth : MonoBehaviour {
 	public Sprite closeDustbin;
 	private bool isMouseUp;
 	private bool isCustomerCollide;
-	private int sortingLayer;
+	private int initial_sortingOrder;
 	public int puddingType;
 
 	GameObject landedOn;
@@ -34,8 +34,8 @@ public class topping_function_fifth : MonoBehaviour {
 		//store the initial position
 		initial_position = transform.position;
 		initial_scale = transform.localScale;
-		//store the object sorting layer
-		sortingLayer = GetComponent<SpriteRenderer> ().sortingOrder;
+		//store the object sorting order
+		initial_sortingOrder = GetComponent<SpriteRenderer> ().sortingOrder;
 	}
 
 	void OnMouseDown()

@@ -19,7 +19,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
     public Sprite closeDustbin;
     public Sprite teaFill;
     private bool isCustomerCollide;
-    private int var_tym;
+    private int makingCounter;
     private float Movingtime = .2f;
     private string WhichCustomer;
     public bool ScaleAdjustment;
@@ -41,7 +41,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
         {
             audio.Stop();
         }
-        var_tym = 0;
+        makingCounter = 0;
         isCustomerCollide = false;
         isDrinkReady = false;
         isReturnBack = false;
@@ -52,7 +52,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
         if (transform.name == "tea")
         {
             transform.FindChild("filling_anim").GetComponent<SpriteRenderer>().sortingOrder = initial_sortingOrder + 1;
-            var_tym = 0;
+            makingCounter = 0;
             StartCoroutine(tea_making_counter("teaMakingTime_fifth"));
 
         }
@@ -115,16 +115,16 @@ public class drinksFunctionality_fifth : MonoBehaviour
     /// <summary>
     /// Ticks once per second by starting a fresh coroutine each time. The count pauses while the
     /// store is open, but the waits still run. With a stored time of 5, the drink is ready after
-    /// five waits, about 5 seconds, at var_tym 4.
+    /// five waits, about 5 seconds, at makingCounter 4.
     /// </summary>
     IEnumerator tea_making_counter(string time_key)
     {
         yield return new WaitForSeconds(1);
-        if (var_tym < PlayerPrefs.GetInt(time_key) - 1)
+        if (makingCounter < PlayerPrefs.GetInt(time_key) - 1)
         {
             if (!loadLevels_fifth.isStoreOpenInGamePlay)
             {
-                var_tym = var_tym + 1;
+                makingCounter = makingCounter + 1;
             }
 
             StartCoroutine(tea_making_counter(time_key));

@@ -25,7 +25,7 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 	
 	bool isCustomerCollide;
 	public bool isEmpty = true;
-	int var_tym = 0;
+	int makingCounter = 0;
 	string WhichCustomer;
 	float Movingtime = 0.15f;
 	bool IsAnimate = true;
@@ -54,7 +54,7 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 			this.audio.Stop();
 		}
 		
-		var_tym = 0;
+		makingCounter = 0;
 		isEmpty = true;
 		isCustomerCollide = false;
 		isMakingStart = false;
@@ -91,15 +91,16 @@ public class fruitSaladFunctionality_fifth : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Ticks once per second and keeps rescheduling itself until var_tym reaches fruit_making_fifth
-	/// - 1. With a value of 5 that is five waits of one second. Ticks are not counted while the
-	/// in-game store is open, so cooking pauses instead of finishing behind the store.
+	/// Ticks once per second and keeps rescheduling itself until makingCounter reaches
+	/// fruit_making_fifth - 1. With a value of 5 that is five waits of one second. Ticks are not
+	/// counted while the in-game store is open, so cooking pauses instead of finishing behind the
+	/// store.
 	/// </summary>
 	IEnumerator fruit_making_counter() {
 		yield return new WaitForSeconds(1);
-		if(var_tym < (PlayerPrefs.GetInt("fruit_making_fifth")-1)) {
+		if(makingCounter < (PlayerPrefs.GetInt("fruit_making_fifth")-1)) {
 			if(!loadLevels_fifth.isStoreOpenInGamePlay){
-				var_tym++;
+				makingCounter++;
 			}
 			StartCoroutine("fruit_making_counter");
 		}else {

@@ -19,7 +19,7 @@ public class mainfood_making_fifth : MonoBehaviour {
 
 	public int FoodIndex;
 
-	private bool plateEmptyCount;
+	private bool isPlateFound;
 
 	void Start () {
 		
@@ -263,7 +263,7 @@ public class mainfood_making_fifth : MonoBehaviour {
 	}
 
 	void chkEmptyPlate(){
-		plateEmptyCount = false;
+		isPlateFound = false;
 		// Plates are tried in order 1 to 6, and null slots are skipped. The first plate whose
 		// first child is tagged "empty" takes the food.
 		GameObject[] Plate_arr=new GameObject[6]{generate_Plates_fifth.Plate_1, generate_Plates_fifth.Plate_2, generate_Plates_fifth.Plate_3, generate_Plates_fifth.Plate_4, 
@@ -297,7 +297,7 @@ public class mainfood_making_fifth : MonoBehaviour {
 					// destroyed.
 					StopCoroutine("startBreadBurning");
 					burningCounter = 0;
-					plateEmptyCount = true;
+					isPlateFound = true;
 					if(FoodIndex == 1){
 						boilingPot.transform.FindChild("pot1/boiling_anim").gameObject.SetActive(false);
 					}else if(FoodIndex == 2){
@@ -311,7 +311,7 @@ public class mainfood_making_fifth : MonoBehaviour {
 				}
 			}
 		}
-		if(!plateEmptyCount){
+		if(!isPlateFound){
 			NewSoundController.Static.Play_invalidItemTouch();
 			
 			if(FoodIndex == 1){
@@ -327,10 +327,10 @@ public class mainfood_making_fifth : MonoBehaviour {
 	/// <summary>
 	/// The plate's collider is turned back on before the food object goes away.
 	/// </summary>
-	IEnumerator destroy_(GameObject plateSeleted)
+	IEnumerator destroy_(GameObject plateSelected)
 	{
 		yield return new WaitForSeconds(0.01f);
-		plateSeleted.GetComponent<BoxCollider>().enabled = true;
+		plateSelected.GetComponent<BoxCollider>().enabled = true;
 		Destroy(gameObject , 0.0f);
 	}
 	

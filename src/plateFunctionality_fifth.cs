@@ -247,161 +247,161 @@ public class plateFunctionality_fifth : MonoBehaviour
     {
         if (customer_generator_fifth.CustomerList != null)
         {
-            foreach (GameObject customerPlate in customer_generator_fifth.CustomerList)
+            foreach (GameObject customer in customer_generator_fifth.CustomerList)
             {
               
                 // Picks the guest object named by the list entry; a name other than customer_1 to
                 // customer_3 keeps the one from the last pass.
-                if (customerPlate.name == "customer_1")
+                if (customer.name == "customer_1")
                 {
                     ServingCustomer = customer_generator_fifth.customer1;
                 }
-                else if (customerPlate.name == "customer_2")
+                else if (customer.name == "customer_2")
                 {
                     ServingCustomer = customer_generator_fifth.customer2;
                 }
-                else if (customerPlate.name == "customer_3")
+                else if (customer.name == "customer_3")
                 {
                     ServingCustomer = customer_generator_fifth.customer3;
                 }
 
 			// Needs a guest still waiting with at least 1 patience, no plate in flight, and order
 			// bubble child 2 showing at least five children.
-			if (ServingCustomer.tag != "customerDone" && WhichCustomer == "empty" && customerPlate.GetComponent<customers_fifth>().currentTym >= 1f && customerPlate.transform.GetChild(2).gameObject.activeSelf && customerPlate.transform.GetChild(2).childCount>=5)
+			if (ServingCustomer.tag != "customerDone" && WhichCustomer == "empty" && customer.GetComponent<customers_fifth>().currentTym >= 1f && customer.transform.GetChild(2).gameObject.activeSelf && customer.transform.GetChild(2).childCount>=5)
 				{
 
 				// Order names look like "food1" or "food1+topping2"; a bare food matches only when
 				// the plate's topping is hidden, a topped one only when it shows.
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1" && transform.GetChild(0).name == "food1" && !transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customer.transform.GetChild(2).GetChild(4).name == "food1" && transform.GetChild(0).name == "food1" && !transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				 if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				 if (customer.transform.GetChild(2).GetChild(4).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2" && transform.GetChild(0).name == "food2" && !transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customer.transform.GetChild(2).GetChild(4).name == "food2" && transform.GetChild(0).name == "food2" && !transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customer.transform.GetChild(2).GetChild(4).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customer.transform.GetChild(2).GetChild(4).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
 
-				  if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				  if (customer.transform.GetChild(2).GetChild(4).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customer.transform.GetChild(2).GetChild(4).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
-				if (customerPlate.transform.GetChild(2).GetChild(4).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(4).tag == "order" && customerPlate.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
+				if (customer.transform.GetChild(2).GetChild(4).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(4).tag == "order" && customer.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
 				{
-					ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(4).gameObject);
+					ConditionSuccess(customer.transform.GetChild(2).GetChild(4).gameObject);
 					return;
 				}
 
 				// Children 4, 5 and 6 of the bubble are order slots; the later ones are checked
 				// only if the bubble has them.
-				if(customerPlate.transform.GetChild(2).childCount>=6)
+				if(customer.transform.GetChild(2).childCount>=6)
 					{
 
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1" && transform.GetChild(0).name == "food1" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf &&  !transform.GetChild(1).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(5).name == "food1" && transform.GetChild(0).name == "food1" && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf &&  !transform.GetChild(1).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					 if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					 if (customer.transform.GetChild(2).GetChild(5).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(5).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2" && transform.GetChild(0).name == "food2" && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf && !transform.GetChild(1).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(5).name == "food2" && transform.GetChild(0).name == "food2" && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf && !transform.GetChild(1).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(5).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
 
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(5).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(5).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(5).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(5).tag == "order" && customerPlate.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(5).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(5).tag == "order" && customer.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(5).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(5).gameObject);
 						return;
 					}
 					
-					if(customerPlate.transform.GetChild(2).childCount>=7)
+					if(customer.transform.GetChild(2).childCount>=7)
 					{
 
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1" && transform.GetChild(0).name == "food1" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf&& !transform.GetChild(1).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food1" && transform.GetChild(0).name == "food1" && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf&& !transform.GetChild(1).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food1+topping1" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food2+topping1" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping1" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2" && transform.GetChild(0).name == "food2" && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf && !transform.GetChild(1).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food2" && transform.GetChild(0).name == "food2" && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf && !transform.GetChild(1).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food2+topping2" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food1+topping2" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping2" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food2+topping3" && transform.GetChild(0).name == "food2" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}	
-					if (customerPlate.transform.GetChild(2).GetChild(6).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customerPlate.transform.GetChild(2).GetChild(6).tag == "order" && customerPlate.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
+					if (customer.transform.GetChild(2).GetChild(6).name == "food1+topping3" && transform.GetChild(0).name == "food1" && transform.GetChild(1).name == "topping3" && transform.GetChild(1).gameObject.activeSelf && customer.transform.GetChild(2).GetChild(6).tag == "order" && customer.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
 					{
-						ConditionSuccess(customerPlate.transform.GetChild(2).GetChild(6).gameObject);
+						ConditionSuccess(customer.transform.GetChild(2).GetChild(6).gameObject);
 						return;
 					}
 					}

@@ -23,15 +23,15 @@ public class saladMaking_fifth : MonoBehaviour {
 	/// </summary>
 	void chkBowl(string name){
 		IsAnimate = true;
-		GameObject[] bowl = new GameObject[]{generate_bowl_fifth.bowl1,generate_bowl_fifth.bowl2,generate_bowl_fifth.bowl3};
-		foreach (GameObject plate in bowl) {
-			if (plate!=null && plate.GetComponent<fruitSaladFunctionality_fifth> ().isEmpty == true) {	
+		GameObject[] bowls = new GameObject[]{generate_bowl_fifth.bowl1,generate_bowl_fifth.bowl2,generate_bowl_fifth.bowl3};
+		foreach (GameObject bowl in bowls) {
+			if (bowl!=null && bowl.GetComponent<fruitSaladFunctionality_fifth> ().isEmpty == true) {	
 				NewSoundController.Static.Play_BoilMixStart ();
 				IsAnimate = false;
 				// The bowl's name records which kind it is making.
-				plate.name = name;
-				plate.GetComponent<fruitSaladFunctionality_fifth>().isEmpty = false;
-				plate.GetComponent<fruitSaladFunctionality_fifth> ().isMakingStart = true;
+				bowl.name = name;
+				bowl.GetComponent<fruitSaladFunctionality_fifth>().isEmpty = false;
+				bowl.GetComponent<fruitSaladFunctionality_fifth> ().isMakingStart = true;
 				return;
 			}
 		}

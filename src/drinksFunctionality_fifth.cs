@@ -221,7 +221,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
 
                                     if (gameObject.name == "juice" && CustomerObj.transform.GetChild(2).GetChild(4).tag == "order" && CustomerObj.transform.GetChild(2).GetChild(4).name == "juice" && CustomerObj.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
                                     {
-                                        WhichCustomer = CustomerObj.name.ToString();
+                                        WhichCustomer = CustomerObj.name;
                                         CustomerPosition = CustomerObj.transform.GetChild(2).GetChild(4).position;
                                         // Only the juice-named drink is enlarged by 0.2 and raised
                                         // to sort order 8 while in flight.
@@ -243,7 +243,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
                                     }
                                     else if (gameObject.name == "tea" && CustomerObj.transform.GetChild(2).GetChild(4).tag == "order" && CustomerObj.transform.GetChild(2).GetChild(4).name == "tea" && CustomerObj.transform.GetChild(2).GetChild(4).gameObject.activeSelf)
                                     {
-                                        WhichCustomer = CustomerObj.name.ToString();
+                                        WhichCustomer = CustomerObj.name;
                                         CustomerPosition = CustomerObj.transform.GetChild(2).GetChild(4).position;
                                         IsAnimate = false;
 
@@ -256,7 +256,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
                                     {
                                         if (gameObject.name == "juice" && CustomerObj.transform.GetChild(2).GetChild(5).tag == "order" && CustomerObj.transform.GetChild(2).GetChild(5).name == "juice" && CustomerObj.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
                                         {
-                                            WhichCustomer = CustomerObj.name.ToString();
+                                            WhichCustomer = CustomerObj.name;
                                             CustomerPosition = CustomerObj.transform.GetChild(2).GetChild(5).position;
                                             transform.localScale = new Vector3(initial_scale.x + 0.2f, initial_scale.y + 0.2f, initial_scale.z + 0.2f);
                                             transform.GetComponent<SpriteRenderer>().sortingOrder = 8;
@@ -273,7 +273,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
                                         }
                                         else if (gameObject.name == "tea" && CustomerObj.transform.GetChild(2).GetChild(5).tag == "order" && CustomerObj.transform.GetChild(2).GetChild(5).name == "tea" && CustomerObj.transform.GetChild(2).GetChild(5).gameObject.activeSelf)
                                         {
-                                            WhichCustomer = CustomerObj.name.ToString();
+                                            WhichCustomer = CustomerObj.name;
                                             CustomerPosition = CustomerObj.transform.GetChild(2).GetChild(5).position;
                                             IsAnimate = false;
 
@@ -285,7 +285,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
                                         {
                                             if (gameObject.name == "juice" && CustomerObj.transform.GetChild(2).GetChild(6).tag == "order" && CustomerObj.transform.GetChild(2).GetChild(6).name == "juice" && CustomerObj.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
                                             {
-                                                WhichCustomer = CustomerObj.name.ToString();
+                                                WhichCustomer = CustomerObj.name;
                                                 CustomerPosition = CustomerObj.transform.GetChild(2).GetChild(6).position;
                                                 transform.localScale = new Vector3(initial_scale.x + 0.2f, initial_scale.y + 0.2f, initial_scale.z + 0.2f);
                                                 transform.GetComponent<SpriteRenderer>().sortingOrder = 8;
@@ -302,7 +302,7 @@ public class drinksFunctionality_fifth : MonoBehaviour
                                             }
                                             else if (gameObject.name == "tea" && CustomerObj.transform.GetChild(2).GetChild(6).tag == "order" && CustomerObj.transform.GetChild(2).GetChild(6).name == "tea" && CustomerObj.transform.GetChild(2).GetChild(6).gameObject.activeSelf)
                                             {
-                                                WhichCustomer = CustomerObj.name.ToString();
+                                                WhichCustomer = CustomerObj.name;
                                                 CustomerPosition = CustomerObj.transform.GetChild(2).GetChild(6).position;
                                                 IsAnimate = false;
 

@@ -184,7 +184,7 @@ public class plateFunctionality_fifth : MonoBehaviour
                 // The charge label is looked up by the path dustbinCharges/charge under the bin
                 // and set to 8.
                 GameObject DustChargeText = landedOn.gameObject.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject; //Charge dustbin
-                DustChargeText.GetComponent<GUIText>().text = 8 + "";
+                DustChargeText.GetComponent<GUIText>().text = "8";
 			    DataManager.isDustbinAnim = true;
                 this.gameObject.SetActive(false);
             }        
@@ -436,7 +436,7 @@ public class plateFunctionality_fifth : MonoBehaviour
         {            
             Dustbin.GetComponent<SpriteRenderer>().sprite = closeDustbin;
             GameObject DustChargeText = Dustbin.transform.FindChild("dustbinCharges").gameObject.transform.FindChild("charge").gameObject; //Charge dustbin
-            DustChargeText.GetComponent<GUIText>().text = 8 + "";
+            DustChargeText.GetComponent<GUIText>().text = "8";
             DataManager.isDustbinAnim = true;
         });
     }

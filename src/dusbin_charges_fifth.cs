@@ -8,7 +8,7 @@ using System;
 public class dusbin_charges_fifth : MonoBehaviour
 {
 
-    int charger_amount;
+    int charge_amount;
     GameObject current_cash;
 
     GameObject charge;
@@ -44,9 +44,9 @@ public class dusbin_charges_fifth : MonoBehaviour
             NewSoundController.Static.Play_dustbinThrow();
 
             // Convert.ToInt32 throws if the charge label is not a whole number.
-            charger_amount = Convert.ToInt32((charge.transform).GetComponent<GUIText>().text);
+            charge_amount = Convert.ToInt32(charge.GetComponent<GUIText>().text);
 
-            PlayerPrefs.SetInt("dustbin_charges", PlayerPrefs.GetInt("dustbin_charges") + charger_amount);
+            PlayerPrefs.SetInt("dustbin_charges", PlayerPrefs.GetInt("dustbin_charges") + charge_amount);
         }
 
         fillBarFunction();
@@ -60,7 +60,7 @@ public class dusbin_charges_fifth : MonoBehaviour
     {
         // Bar fill is cash divided by the level maximum. For example, 350 of 500 gives 0.7. A
         // level maximum of 0 gives infinity or NaN.
-        barFill_value = (float)onCashClick_fifth.currentCashAmount / (float)DataManager.levelMaximumMoney;
+        barFill_value = (float)onCashClick_fifth.currentCashAmount / DataManager.levelMaximumMoney;
         barFill.GetComponent<UI2DSprite>().fillAmount = barFill_value;
         star_active();
     }
